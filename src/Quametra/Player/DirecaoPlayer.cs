@@ -1,0 +1,11 @@
+namespace Quametra.Player
+{
+    public enum DirecaoPlayer
+    {
+        NONE,
+        UP,
+        RIGHT,
+        DOWN,
+        LEFT,
+    }
+}
