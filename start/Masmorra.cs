@@ -37,7 +37,7 @@ public static class Masmorra
         Host.SetField(tela.AddComponent<FadeImage>(), "imagem", imagem);
         var vida = Filho(tela, "Vida").AddComponent<Slider>();
 
-        new GameObject("Rooms") { tag = "Rooms" }.AddComponent<RoomTemplates>();
+        new GameObject("Rooms") { tag = "Rooms" }.AddComponent<RoomTemplates>().distanciaSalas = new Vector2(20, 12);
         Sala("Sala Inicial", 0, 0);
         Sala("Sala Direita", 20, 0);
         Sala("Sala Acima", 0, 12);
@@ -145,6 +145,7 @@ public static class Masmorra
     static GameObject Filho(GameObject pai, string nome)
     {
         var filho = new GameObject(nome);
+        filho.transform.position = pai.transform.position;
         filho.transform.SetParent(pai.transform);
         return filho;
     }
