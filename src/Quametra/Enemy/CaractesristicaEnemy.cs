@@ -35,7 +35,7 @@ namespace Quametra.Enemy
 
             if (Vida <= 0)
             {
-                Debug.Log("Player Morto");
+                Debug.Log("Inimigo " + _enemy.name + " Morto");
 
                 _enemy._animacoes.Morrer(() =>
                 {

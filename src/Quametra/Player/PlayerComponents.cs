@@ -306,7 +306,7 @@ namespace Quametra.Player
         {
             _animador.SetInteger("caminhar", 0);
             _animador.SetInteger("atacar", 0);
-            _animador.SetInteger("start-fish", 0);
+            _animador.SetInteger("fish-start", 0);
             _animador.Rebind();
         }
 
