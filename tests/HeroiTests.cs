@@ -1,4 +1,5 @@
 using Quametra.Enemy;
+using Quametra.Player;
 using UnityEngine;
 using Xunit;
 
@@ -73,19 +74,29 @@ public class HeroiTests
 
 public class PescaTests
 {
+    static Vector3 Ponto => GameObject.FindGameObjectWithTag("Pesca").transform.position;
+
+    /// <summary>
+    /// Stands the hero beside the spot with a wait of 1 s, and casts with Space.
+    /// </summary>
+    static PlayerController Lancar()
+    {
+        var heroi = Cena.Carregar();
+        heroi.pesca.minTempoPescando = 1;
+        heroi.pesca.maxTempoPescando = 2;
+        Cena.Colocar(heroi, Ponto.x + 0.5f, Ponto.y);
+        Host.Frame();
+        Host.Frame(KeyCode.Space);
+        return heroi;
+    }
+
     [Fact]
     public void EspacoNoPontoLancaEEspacoNaJanelaFisgaOPeixe()
     {
-        var heroi = Cena.Carregar();
+        var heroi = Lancar();
         var animador = heroi.GetComponent<Animator>();
-        var ponto = GameObject.FindGameObjectWithTag("Pesca").transform.position;
-        heroi.pesca.minTempoPescando = 1;
-        heroi.pesca.maxTempoPescando = 2;
-        Cena.Colocar(heroi, ponto.x + 0.5f, ponto.y);
-        Host.Frame();
 
-        Host.Frame(KeyCode.Space);
-        Assert.Equal(ponto.x, heroi.transform.position.x);
+        Assert.Equal(Ponto.x, heroi.transform.position.x);
         Assert.True(heroi.pesca.pescando);
         Assert.Equal(1, animador.GetInteger("fish-start"));
 
@@ -100,14 +111,8 @@ public class PescaTests
     [Fact]
     public void JanelaPerdidaLancaDeNovoEPCancelaAteSairDoPonto()
     {
-        var heroi = Cena.Carregar();
+        var heroi = Lancar();
         var animador = heroi.GetComponent<Animator>();
-        var ponto = GameObject.FindGameObjectWithTag("Pesca").transform.position;
-        heroi.pesca.minTempoPescando = 1;
-        heroi.pesca.maxTempoPescando = 2;
-        Cena.Colocar(heroi, ponto.x, ponto.y);
-        Host.Frame();
-        Host.Frame(KeyCode.Space);
 
         Host.Run(1.5f);
         Assert.Equal(0, animador.GetInteger("fish-start"));
