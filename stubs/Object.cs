@@ -171,13 +171,6 @@ namespace UnityEngine
             foreach (var rotina in Host.rotinas.Where(r => r.dono == this))
                 rotina.parada = true;
         }
-
-        /// <summary>
-        /// Nothing here is ever invoked, so there is nothing to cancel.
-        /// </summary>
-        public void CancelInvoke()
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -67,6 +67,25 @@ public class SalaTests
     }
 
     [Fact]
+    public void FadePedidoAntesDoFimDoAnteriorTomaOLugarDele()
+    {
+        Cena.Carregar();
+        var imagem = FadeImage.Instance.GetComponent<Image>();
+        int antigo = 0, novo = 0;
+
+        FadeImage.Instance._fade(2, true, () => antigo++);
+        Host.Run(1);
+        FadeImage.Instance._fade(2, false, () => novo++);
+        Host.Run(1.1f);
+        Assert.InRange(imagem.color.a, 0.1f, 0.9f);
+        Host.Run(1);
+
+        Assert.Equal(0, imagem.color.a);
+        Assert.Equal(0, antigo);
+        Assert.Equal(1, novo);
+    }
+
+    [Fact]
     public void CadaSalaSeRegistraEVizinhasSeguemOMapa()
     {
         Cena.Carregar();

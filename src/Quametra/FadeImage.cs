@@ -111,7 +111,7 @@ namespace Quametra
             definirTempo();
             madeFadeIn = fade;
             fadeOparation = true;
-            CancelInvoke();
+            StopAllCoroutines();
             StartCoroutine(finalizarOperacaoFade(callback));
         }
 
@@ -123,7 +123,7 @@ namespace Quametra
             definirTempo();
             madeFadeIn = fade;
             fadeOparation = true;
-            CancelInvoke();
+            StopAllCoroutines();
             StartCoroutine(finalizarOperacaoFade(null));
         }
     }
