@@ -1,3 +1,6 @@
+using System;
+using Quametra.Enemy;
+using Quametra.Player;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +41,30 @@ public class InimigoTests
         Assert.Equal(10 - ataque.valorDano, heroi.caracteristica.Vida);
         Assert.Equal(10 - ataque.valorDano, heroi.caracteristica.VidaSlider.value);
         Assert.Equal(ataque.empurrarPlayer ? -heroi.move.DistanciaRecuo : 0, heroi.transform.position.x, 1);
+    }
+
+    /// <summary>
+    /// After every step a wall half a unit behind each puts them back, as the physics would.
+    /// </summary>
+    [Fact]
+    public void EmpurraoContraAParedeTerminaEHeroiEInimigoVoltamAAndar()
+    {
+        var heroi = Cena.Carregar();
+        var inimigo = Cena.NovoInimigo(0, 0, 4);
+        Host.Frame();
+
+        heroi.caracteristica.LevarDano(1, true, DirecaoEnemy.LEFT);
+        inimigo._caractesristicas.LevarDano(1, DirecaoPlayer.UP);
+        for (int i = 0; i < 10; i++)
+        {
+            Host.Frame();
+            Cena.Colocar(heroi, Math.Max(heroi.transform.position.x, -0.5f), 0);
+            Cena.Colocar(inimigo, 0, Math.Min(inimigo.transform.position.y, 4.5f));
+        }
+        Host.Run(0.5f, KeyCode.D);
+
+        Assert.Equal(2, heroi.transform.position.x, 1);
+        Assert.True(inimigo.transform.position.y < 4);
     }
 
     [Fact]

@@ -19,6 +19,7 @@ namespace Quametra.Enemy
         #region RECUAR INIMIGO
         private Transform pontoRecuo;
         private bool empurrando;
+        private float distanciaRecuoAnterior;
         #endregion
 
         public void Init(Rigidbody2D rb, EnemyController enemy)
@@ -38,8 +39,11 @@ namespace Quametra.Enemy
             if (empurrando)
             {
                 // Movimento controlado para evitar travamento
-                if (Vector2.Distance(_enemy.transform.position, pontoRecuo.position) > 0.05f)
+                // A wall that keeps the distance from shrinking ends the push too.
+                var distancia = Vector2.Distance(_enemy.transform.position, pontoRecuo.position);
+                if (distancia > 0.05f && distancia < distanciaRecuoAnterior)
                 {
+                    distanciaRecuoAnterior = distancia;
                     _enemy.transform.position = Vector2.MoveTowards(
                         _enemy.transform.position,
                         pontoRecuo.position,
@@ -122,6 +126,7 @@ namespace Quametra.Enemy
                     break;
             }
 
+            distanciaRecuoAnterior = float.MaxValue;
             empurrando = true; // Ativa o empurrão
         }
 

@@ -18,6 +18,7 @@ namespace Quametra.Player
 
         private Transform pontoRecuo;
         private bool empurrando;
+        private float distanciaRecuoAnterior;
 
         #endregion
 
@@ -38,8 +39,10 @@ namespace Quametra.Player
             if (empurrando)
             {
                 // Movimento controlado para evitar travamento
-                if (Vector2.Distance(PlayerController.Instance.transform.position, pontoRecuo.position) > 0.05f)
+                var distancia = Vector2.Distance(PlayerController.Instance.transform.position, pontoRecuo.position);
+                if (distancia > 0.05f && distancia < distanciaRecuoAnterior)
                 {
+                    distanciaRecuoAnterior = distancia;
                     // MoveTowards never overshoots, so at 5 units/s and a 0.02 s step the hero
                     // moves 0.1 per step and a 1-unit push takes about 10 steps.
                     PlayerController.Instance.transform.position = Vector2.MoveTowards(
@@ -50,8 +53,8 @@ namespace Quametra.Player
                 }
                 else
                 {
-                    // The 0.05 tolerance ends the push even if a collider stops the hero just
-                    // short of the target.
+                    // Ends within 0.05 of the target, or as soon as the distance stops
+                    // shrinking because a collider holds the hero back.
                     empurrando = false; // Finaliza o empurrão quando atinge o destino
                 }
             }
@@ -118,6 +121,7 @@ namespace Quametra.Player
                     break;
             }
 
+            distanciaRecuoAnterior = float.MaxValue;
             empurrando = true; // Ativa o empurrão
         }
 
