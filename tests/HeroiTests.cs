@@ -123,7 +123,10 @@ public class PescaTests
         Host.Frame(KeyCode.P);
         Assert.False(heroi.pesca.pescando);
         Assert.Equal(0, animador.GetInteger("fish-start"));
+        var fonte = heroi.GetComponent<AudioSource>();
+        fonte.clip = null;
         Host.Frame();
+        Assert.NotNull(fonte.clip);
         Host.Frame(KeyCode.Space);
         Assert.False(heroi.pesca.pescando);
 

@@ -104,6 +104,14 @@ namespace Quametra.Player
         }
 
         /// <summary>
+        /// Frees the lock when its wait was stopped before the clip ended.
+        /// </summary>
+        public void LiberarAudio()
+        {
+            esperarAudio = false;
+        }
+
+        /// <summary>
         /// Uses scaled time, so the lock lasts longer when Time.timeScale is below 1.
         /// </summary>
         IEnumerator EsperarAudioFinalizar(float time, Action callback)
@@ -426,13 +434,16 @@ namespace Quametra.Player
         }
         
         /// <summary>
-        /// Stops every coroutine running on PlayerController, not only the fishing ones, then
-        /// resets the animator.
+        /// Stops every coroutine running on PlayerController, not only the fishing ones, so it
+        /// frees the audio lock that a stopped wait would have freed. Then it resets the animator.
         /// </summary>
         public void CancelarPesca()
         {
             pescando = false;
+            fisgarPeixe = false;
+            habilitarPegarPeixe = false;
             PlayerController.Instance.StopAllCoroutines();
+            PlayerController.Instance._audio.LiberarAudio();
             PlayerController.Instance.animacao.ResetarParametrosAnimator();
             
         }
