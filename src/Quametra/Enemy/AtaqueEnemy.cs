@@ -46,9 +46,9 @@ namespace Quametra.Enemy
         private IEnumerator DelayAtaque()
         {
             yield return new WaitForSeconds(delayAtaque);
-            // Rechecked after the delay so the hero can dodge by leaving the area; the cooldown
-            // still runs either way.
-            if (PlayerAreaAtaque)
+            // Rechecked after the delay so the hero can dodge by leaving the area, and an enemy
+            // killed meanwhile deals no damage; the cooldown still runs either way.
+            if (PlayerAreaAtaque && !_enemy._caractesristicas.Morto)
             {
                 // Damage lands at once, before the attack animation plays.
                 PlayerController.Instance.caracteristica.LevarDano(valorDano, empurrarPlayer, _enemy._animacoes.Direcao);
