@@ -1,7 +1,7 @@
 namespace Quametra.Player
 {
     /// <summary>
-    /// Only the values are shown here; nothing in these files reads them.
+    /// The phases of a cast, as AnimacaoPlayer.Pescar plays them.
     /// </summary>
     public enum PescaPlayer
     {
